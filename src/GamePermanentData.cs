@@ -660,6 +660,7 @@ public class GamePermanentData
 
 		
 		PlayerPrefs.SetString("LastSignInTime" , ArrayToString(Data.LastSignInTime));
+		PlayerPrefs.SetString("FirstSignInTime" , ArrayToString(Data.FirstSignInTime));
 		PlayerPrefs.SetInt("SignInTimes" , Data.SignInTimes);
 		PlayerPrefs.SetInt("NewGoldCup" , Data.NewGoldCup);
 		PlayerPrefs.SetInt("BuyedFirstGift" , Data.BuyedFirstGift);
@@ -954,7 +955,7 @@ public class GamePermanentData
 		GetArrayDataFromString(Data.GiftClickBuy , PlayerPrefs.GetString("GiftClickBuy"));
 
 
-		Data.RollercoasterFirstOpen = PlayerPrefs.GetInt("");
+		Data.RollercoasterFirstOpen = PlayerPrefs.GetInt("RollercoasterFirstOpen");
 		Data.AchievementFirstOpen = PlayerPrefs.GetInt("AchievementFirstOpen");
 		Data.MissionFirstOpen = PlayerPrefs.GetInt("MissionFirstOpen");
 		Data.DailyFirstOpen = PlayerPrefs.GetInt("DailyFirstOpen");

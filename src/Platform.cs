@@ -613,3 +613,5 @@ public class Platform : MonoBehaviour
 
 
 }
+public delegate void OnPurcasePackageSuccess(string skuId);
+public delegate void OnFullSCreenExitClosedListener();

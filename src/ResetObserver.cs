@@ -39,3 +39,4 @@ public class ResetObserver
 			TheObject.FunctionDelegate = null;
 	}
 }
+public delegate void MessageDelegate();

@@ -274,7 +274,7 @@ public class UIAchievement : UIPanelBase
 		private void OnClickPreviousUI( GameObject Obj )
 		{
 			UIData.uiSoundPlayIndex = 4;
-			SkipType = UIPanelBase.PanelSkip.ParentPanel;
+			SkipType = PanelSkip.ParentPanel;
 		}
 		
 		//按钮名转成数字

@@ -160,7 +160,7 @@ public class UIGoldCup : UIPanelBase
 		void OnClickPreviousUI(GameObject Obj)
 		{
 			UIData.uiSoundPlayIndex = 4;
-			SkipType = UIPanelBase.PanelSkip.ParentPanel;
+			SkipType = PanelSkip.ParentPanel;
 		}
 #endregion
 }

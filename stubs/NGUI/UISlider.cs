@@ -1,0 +1,7 @@
+// Stand-in for NGUI's UISlider (written from the contract: value 0..1).
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{
+	public float value;
+}
