@@ -24,7 +24,7 @@ public static class Host
 	public static bool Tap(string name)
 	{
 		GameObject go = Find(name);
-		if (go == null) return false;
+		if (go == null || !Shown(go.transform)) return false;
 		NGUITools.Tap(go);
 		return true;
 	}
@@ -61,10 +61,11 @@ public static class Host
 		return text.ToString();
 	}
 
+	// Hidden by a zero scale, or moved off the screen's side as the car panel hides its buttons.
 	static bool Shown(Transform t)
 	{
 		for (; t != null; t = t.parent)
-			if (t.localScale.x == 0 || t.localScale.y == 0) return false;
+			if (t.localScale.x == 0 || t.localScale.y == 0 || Mathf.Abs(t.localPosition.x) >= 480) return false;
 		return true;
 	}
 }

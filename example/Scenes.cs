@@ -117,8 +117,8 @@ public static class Scenes
 			SoundManager sound = go.AddComponent<SoundManager>();
 			sound.CarSound = Blank<AudioClip>(4);
 			sound.ScreamSound = Blank<AudioClip>(4);
-			sound.ManScream = Blank<AudioClip>(4);
-			sound.LadyScream = Blank<AudioClip>(4);
+			sound.ManScream = Blank<AudioClip>(6);
+			sound.LadyScream = Blank<AudioClip>(8);
 		});
 		Ui(PANEL.UIPlay, "UIPlay");
 	}
