@@ -19,7 +19,7 @@ public class GameTemporaryData
 
 	public GameObject[] ThePassengers;
 	public int ThePassengersNumber;
-	public int[] ThePassengersState;		// 0 seated, 1/2 cheering, -2 crashed
+	public int[] ThePassengersState;		// 0 seated, 1/2 cheering, -1 thrown out, -2 crashed
 	public int[] ThePassengersSex;			// 1 man, 0 woman
 	public int TheLeftPassengers = 6;		// riders still in the cars
 	public int TheFlyId = -1;				// rider just thrown out, -1 none

@@ -6,6 +6,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -73,6 +74,27 @@ public static class Game
 		Assert.True(Host.Tap(name), name + " is not shown");
 		PlayerLoop.Frames(frames);
 	}
+
+	// Into a level's ride as UIStartGame's Start does: the level, the scene name, MidScene.
+	public static void EnterRide(int level, int frames)
+	{
+		Ride.TheLevel = level;
+		Ride.TheSceneName = UIStartGame.GameSceneName;
+		Application.LoadLevel("MidScene");
+		PlayerLoop.Frames(frames);
+	}
+
+	// The last sign-in dated some days back on the sign-in's clock (server seconds since 1970).
+	public static void SignedIn(int daysAgo)
+	{
+		DateTime day = new DateTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds() * 10000000).AddYears(1969).AddDays(-daysAgo);
+		Saved.lastSignInTime[0] = day.Year;
+		Saved.lastSignInTime[1] = day.Month;
+		Saved.lastSignInTime[2] = day.Day;
+	}
+
+	public static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
+	public static string Front => ((UIManager)Object.FindObjectOfType(typeof(UIManager))).CurrentPanelTransform.name;
 
 	public static GamePermanentData Saved => GamePermanentData.GetGameDataObject();
 	public static GameTemporaryData Ride => GameTemporaryData.GetGameDataObject();

@@ -15,17 +15,7 @@ public class MenuTests
 		Game.Relaunch(folder);
 	}
 
-	// The last sign-in dated some days back on the sign-in's clock (server seconds since 1970).
-	static void SignedIn(GamePermanentData saved, int daysAgo)
-	{
-		DateTime day = new DateTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds() * 10000000).AddYears(1969).AddDays(-daysAgo);
-		saved.lastSignInTime[0] = day.Year;
-		saved.lastSignInTime[1] = day.Month;
-		saved.lastSignInTime[2] = day.Day;
-	}
-
 	static float Scale(string name) => Host.Find(name).transform.localScale.x;
-	static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
 	static int[] Stock() => new[] { Game.Saved.playerGoldCoins, Game.Saved.playerPowerChunk, Game.Saved.magTimes, Game.Saved.fuelBottles };
 	static void Purchase(string sku)
 	{
@@ -37,7 +27,7 @@ public class MenuTests
 	public void SettingsTogglesAreSavedAndCreditsReturnToSettings()
 	{
 		string folder = Game.Launch();
-		Relaunch(folder, saved => SignedIn(saved, 0));
+		Relaunch(folder, saved => Game.SignedIn(0));
 		Game.Tap("GameSet");
 		Game.Tap("Music");
 		Game.Tap("Sound");
@@ -76,7 +66,7 @@ public class MenuTests
 		Assert.Null(Host.Find("UISevenReward"));
 
 		// The next day the sign-in opens by itself and day 2 pays 15 diamonds.
-		Relaunch(folder, saved => SignedIn(saved, 1));
+		Relaunch(folder, saved => Game.SignedIn(1));
 		Game.Tap("Day2");
 		Assert.Equal(new[] { 0, 15, 0, 1 }, Stock());
 		Game.Relaunch(folder);
@@ -92,7 +82,7 @@ public class MenuTests
 		Game.Launch();
 		Application.internetReachability = network;
 		Game.Tap("SignIn");
-		Assert.Equal(tip, Text("UISevenReward/NetworkTip"));
+		Assert.Equal(tip, Game.Text("UISevenReward/NetworkTip"));
 		Game.Tap(day);
 		Assert.Equal(new[] { 0, 0, 0, 0 }, Stock());
 		Assert.Equal(1, Game.Saved.signInTimes);
@@ -102,11 +92,11 @@ public class MenuTests
 	public void TheLastSignInDayPaysAndTheNextDayStartsAgainAtDayOne()
 	{
 		string folder = Game.Launch();
-		Relaunch(folder, saved => { saved.signInTimes = 7; SignedIn(saved, 1); });
+		Relaunch(folder, saved => { saved.signInTimes = 7; Game.SignedIn(1); });
 		Game.Tap("Day7");
 		Assert.Equal(new[] { 0, 0, 1, 0 }, Stock());
 		Assert.Equal(8, Game.Saved.signInTimes);
-		Relaunch(folder, saved => SignedIn(saved, 1));
+		Relaunch(folder, saved => Game.SignedIn(1));
 		Assert.Equal(1f, Scale("Day1/CanGet"));
 		Game.Tap("Day1");
 		Assert.Equal(new[] { 0, 0, 1, 1 }, Stock());
@@ -125,10 +115,10 @@ public class MenuTests
 		{
 			DateTime first = DateTime.Now.AddDays(-offerDaysAgo);
 			saved.firstSignInTime = new[] { first.Year, first.Month, first.Day, first.Hour, first.Minute, first.Second };
-			SignedIn(saved, 0);
+			Game.SignedIn(0);
 		});
 		Game.Tap("Gifts");
-		Assert.Matches(timeLeft, Text(panel + "/LeftTime"));
+		Assert.Matches(timeLeft, Game.Text(panel + "/LeftTime"));
 		Game.Tap("Buy", 100);
 		Assert.Contains(billing, AndroidDevice.Calls);
 		Assert.Equal(new[] { 0, 0, 0, 0 }, Stock());
@@ -158,9 +148,9 @@ public class MenuTests
 
 		Purchase("gold_499");
 		Assert.Equal(new[] { 0, 130, 0, 0 }, Stock());
-		Assert.Equal("130", Text("UIShop/PowerChunkNumber"));
+		Assert.Equal("130", Game.Text("UIShop/PowerChunkNumber"));
 		Game.Tap("PreviousUI", 60);
-		Assert.Equal("130", Text("UISelectScene/AddPowerChunk/Diamonds"));
+		Assert.Equal("130", Game.Text("UISelectScene/AddPowerChunk/Diamonds"));
 	}
 
 	[Fact]
@@ -177,7 +167,7 @@ public class MenuTests
 			saved.levelLock[10] = 1;
 			saved.missionProgress[0] = 5;
 			saved.carsGoldCup[3] = 1;
-			SignedIn(saved, 0);
+			Game.SignedIn(0);
 		});
 		Game.Tap("Play");
 		Assert.Equal(new[] { 0f, 0f, 1f }, new[] { Scale("Level10/Lock"), Scale("Level11/Lock"), Scale("Level12/Lock") });
@@ -185,9 +175,9 @@ public class MenuTests
 		Assert.Equal(0f, Scale("Level11/Stars/Star1"));
 		Assert.Equal("zhixian_01", Host.Find("PathLine/Line10").GetComponent<UISprite>().spriteName);
 		Assert.Equal("zhixian_02", Host.Find("PathLine/Line11").GetComponent<UISprite>().spriteName);
-		Assert.Equal("19/26", Text("Level16/StarTips"));
+		Assert.Equal("19/26", Game.Text("Level16/StarTips"));
 		Assert.Equal(0f, Scale("Level31/StarTips"));
-		Assert.Equal(new[] { "1", "1", "1" }, new[] { Text("Mission/Tips"), Text("Achievement/Tips"), Text("GoldCup/Tips") });
+		Assert.Equal(new[] { "1", "1", "1" }, new[] { Game.Text("Mission/Tips"), Game.Text("Achievement/Tips"), Game.Text("GoldCup/Tips") });
 
 		Game.Tap("Level12");
 		Assert.Null(Host.Find("UIStartGame"));

@@ -6,18 +6,8 @@ using Xunit;
 // the exit dialog and the VR tip.
 public class MenuTests2
 {
-	static string Front => ((UIManager)UnityEngine.Object.FindObjectOfType(typeof(UIManager))).CurrentPanelTransform.name;
-	static string Text(string name) => Host.Find(name).GetComponent<UILabel>().text;
 	static GamePermanentData Saved => Game.Saved;
 
-	// Today's sign-in is taken (on the sign-in's clock), so the main menu opens no sign-in over it.
-	static void SignedInToday()
-	{
-		DateTime day = DateTime.UtcNow;
-		Saved.lastSignInTime[0] = day.Year;
-		Saved.lastSignInTime[1] = day.Month;
-		Saved.lastSignInTime[2] = day.Day;
-	}
 
 	[Fact]
 	public void CarsAreBrowsedBoughtUsedAndUpgradedToFull()
@@ -27,20 +17,20 @@ public class MenuTests2
 		Saved.playerPowerChunk = 30;
 		Game.Tap("Play");
 		Game.Tap("Cars");
-		Assert.Equal("UISelectCar", Front);
+		Assert.Equal("UISelectCar", Game.Front);
 		Game.Tap("CarFront");
-		Assert.Equal("30", Text("DiamondBuyCar"));
+		Assert.Equal("30", Game.Text("DiamondBuyCar"));
 		Game.Tap("DiamondBuyCar");
 		Game.Tap("CarFront");
-		Assert.Equal("5000", Text("CoinBuyCar"));
+		Assert.Equal("5000", Game.Text("CoinBuyCar"));
 		Game.Tap("CoinBuyCar");
 		Game.Tap("CarUseState");
-		Assert.Equal("Using", Text("CarUseState/Label"));
+		Assert.Equal("Using", Game.Text("CarUseState/Label"));
 		for (int i = 0; i < 5; i++) Game.Tap("UpgradeAcc");
-		Assert.Equal("Full", Text("UpgradeAcc/Cost"));
+		Assert.Equal("Full", Game.Text("UpgradeAcc/Cost"));
 		Assert.Equal(Vector3.zero, Host.Find("UpgradeAcc/Coin").transform.localScale);
 		foreach (string bar in new[] { "UpgradeDec", "UpgradeFuel", "UpgradeMag" }) Game.Tap(bar);
-		Assert.Equal("1000", Text("UpgradeMag/Cost"));
+		Assert.Equal("1000", Game.Text("UpgradeMag/Cost"));
 		for (int i = 0; i < 7; i++) Game.Tap("CarFront");
 		Assert.Equal("Car10", Host.Find("CarPicture").GetComponent<UISprite>().spriteName);
 		Assert.False(Host.Tap("CarFront"));
@@ -66,10 +56,10 @@ public class MenuTests2
 		Game.Tap("Cars");
 		for (int i = 1; i < car; i++) Game.Tap("CarFront");
 		Game.Tap(buy);
-		Assert.Equal("UICoinTip", Front);
-		Assert.Equal(tip, Text("Tips"));
+		Assert.Equal("UICoinTip", Game.Front);
+		Assert.Equal(tip, Game.Text("Tips"));
 		Game.Tap("Yes");
-		Assert.Equal("UIShop", Front);
+		Assert.Equal("UIShop", Game.Front);
 		Assert.Equal(Vector3.one, Host.Find(tab + "/Selected").transform.localScale);
 		Assert.Equal(new[] { 4999, 0, 0 }, new[] { Saved.playerGoldCoins, Saved.playerPowerChunk, Saved.carsUnLock[car - 1] });
 	}
@@ -81,14 +71,14 @@ public class MenuTests2
 		Saved.missionProgress[0] = 5;
 		Game.Tap("Play");
 		Game.Tap("Mission");
-		Assert.Equal("UIMission", Front);
+		Assert.Equal("UIMission", Game.Front);
 		Game.Tap("Mission1", 60);
 		Assert.Equal(200, Saved.playerGoldCoins);
-		Assert.Equal("0 / 20", Text("Mission1/ProgressLabel"));
+		Assert.Equal("0 / 20", Game.Text("Mission1/ProgressLabel"));
 		Saved.missionProgress[0] = 20;
 		Game.Tap("Mission1", 60);
 		Assert.Equal(700, Saved.playerGoldCoins);
-		Assert.Equal("Finish the game with 50% remaining fuel  3  times.", Text("Mission1/Text"));
+		Assert.Equal("Finish the game with 50% remaining fuel  3  times.", Game.Text("Mission1/Text"));
 		Assert.Equal(0f, Host.Find("Mission1").transform.localPosition.x);
 
 		Game.Relaunch(folder);
@@ -120,13 +110,13 @@ public class MenuTests2
 		Saved.achievementProgress[0] = 10;
 		Game.Tap("Play");
 		Game.Tap("Achievement");
-		Assert.Equal("UIAchievement", Front);
+		Assert.Equal("UIAchievement", Game.Front);
 		Assert.Equal(Vector3.zero, Host.Find("Stars1/Star1").transform.localScale);
 		Game.Tap("Claim1");
 		Assert.Equal(200, Saved.playerGoldCoins);
 		Assert.Equal(Vector3.one, Host.Find("Stars1/Star1").transform.localScale);
 		Assert.Equal(Vector3.zero, Host.Find("Stars1/Star2").transform.localScale);
-		Assert.Equal("10 / 50", Text("Progress1"));
+		Assert.Equal("10 / 50", Game.Text("Progress1"));
 		Game.Relaunch(folder);
 		Assert.Equal(new[] { 200, 1 }, new[] { Saved.playerGoldCoins, Saved.achievementState[0] });
 	}
@@ -157,7 +147,7 @@ public class MenuTests2
 		Saved.newGoldCup = 7;
 		Game.Tap("Play");
 		Game.Tap("GoldCup", 2);
-		Assert.Equal("UIGoldCup", Front);
+		Assert.Equal("UIGoldCup", Game.Front);
 		Assert.Equal(Vector3.one, Host.Find("Slot1/Cup/Won").transform.localScale);
 		Assert.Equal(Vector3.zero, Host.Find("Slot7/Cup/Won").transform.localScale);
 		Assert.True(Host.Find("UIGoldCup/Animation").transform.localScale.x > 1);
@@ -177,12 +167,12 @@ public class MenuTests2
 	public void BackOnTheMainMenuOpensTheExitDialog()
 	{
 		string folder = Game.Launch();
-		SignedInToday();
+		Game.SignedIn(0);
 		Host.Back();
 		PlayerLoop.Frames(30);
-		Assert.Equal("UIExitGame", Front);
+		Assert.Equal("UIExitGame", Game.Front);
 		Game.Tap("No");
-		Assert.Equal("UIMainMenu", Front);
+		Assert.Equal("UIMainMenu", Game.Front);
 		Host.Back();
 		PlayerLoop.Frames(30);
 		Game.Tap("MoreGame");
@@ -204,7 +194,7 @@ public class MenuTests2
 		Game.Launch();
 		AndroidDevice.SupportsDaydream = daydream;
 		Game.Tap("VR");
-		Assert.Equal("UIVrTip", Front);
+		Assert.Equal("UIVrTip", Game.Front);
 		Assert.Equal(daydreamSprite, Host.Find("Daydream").GetComponent<UISprite>().spriteName);
 		if (!daydream) Game.Tap("Daydream");
 		Assert.Equal("StartScene", Application.loadedLevelName);

@@ -4,15 +4,6 @@ using Xunit;
 
 public class PlayTests
 {
-	// Into a level's ride as UIStartGame's Start does, past the start view.
-	static void EnterRide(int level)
-	{
-		Game.Ride.TheLevel = level;
-		Game.Ride.TheSceneName = UIStartGame.GameSceneName;
-		PlayerLoop.LoadScene("MidScene");
-		PlayerLoop.Frames(100);
-	}
-
 	// Rides at the throttle until an end panel shows; that panel, or null when none came.
 	static GameObject RideToEnd(float throttle, int frames = 1400)
 	{
@@ -29,12 +20,11 @@ public class PlayTests
 	// A level-1 ride at a safe throttle with riders thrown off (the count that PassengerFly keeps).
 	static GameObject RideLevelOne(int ridersLeft)
 	{
-		EnterRide(1);
+		Game.EnterRide(1, 100);
 		for (int i = ridersLeft; i < 6; i++) Game.Ride.ThePassengersState[i] = -1;
 		return RideToEnd(0.6f);
 	}
 
-	static string Label(string name) => Host.Find(name).GetComponent<UILabel>().text;
 	static int StarsShown()
 	{
 		int shown = 0;
@@ -42,7 +32,6 @@ public class PlayTests
 		return shown;
 	}
 
-	static string Front() => ((UIManager)Object.FindObjectOfType(typeof(UIManager))).CurrentPanelTransform.name;
 
 	[Fact]
 	public void LevelOneRiddenFromTheMapOpensLevelTwoAndNextShowsItsStartPanel()
@@ -52,13 +41,13 @@ public class PlayTests
 		Game.Tap("Level1");
 		Game.Tap("Start", 100);
 		Assert.Equal("Success", RideToEnd(0.6f).name);
-		Assert.Equal("300", Label("Success/Coins"));
-		Assert.Equal("Three stars! You won the gold cup of this car.", Label("UICupTip/Tips"));
+		Assert.Equal("300", Game.Text("Success/Coins"));
+		Assert.Equal("Three stars! You won the gold cup of this car.", Game.Text("UICupTip/Tips"));
 		Game.Tap("Back");
 		Assert.Equal(3, StarsShown());
 		Game.Tap("Next");
-		Assert.Equal("UIStartGame", Front());
-		Assert.Equal("2", Label("UIStartGame/Level"));
+		Assert.Equal("UIStartGame", Game.Front);
+		Assert.Equal("2", Game.Text("UIStartGame/Level"));
 		Assert.Equal(Vector3.one, Host.Find("Level1/Stars/Star3").transform.localScale);
 		Assert.Equal(Vector3.zero, Host.Find("Level2/Lock").transform.localScale);
 		Assert.Equal(Vector3.one, Host.Find("Level3/Lock").transform.localScale);
@@ -71,7 +60,7 @@ public class PlayTests
 	public void FullThrottleInTheCurveCrashesIntoTheFailurePanel()
 	{
 		string folder = Game.Launch();
-		EnterRide(1);
+		Game.EnterRide(1, 100);
 		Assert.Equal("Failure", RideToEnd(1f, 600).name);
 		Assert.Equal(4, Game.Ride.TheView);
 		Game.Relaunch(folder);
@@ -85,7 +74,7 @@ public class PlayTests
 	public void PauseFreezesTheRideUntilContinueAndTogglesMusicAndSound()
 	{
 		Game.Launch();
-		EnterRide(1);
+		Game.EnterRide(1, 100);
 		Host.Throttle(0.6f);
 		PlayerLoop.Frames(50);
 		Game.Tap("Pause");
@@ -102,27 +91,27 @@ public class PlayTests
 		Assert.False(Game.Ride.TheGamePause);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Game.Ride.TheEndDistance < end);
-		Assert.Equal("UIPlay", Front());
+		Assert.Equal("UIPlay", Game.Front);
 		// Coming back to the game after the phone's home key pauses it too, once the start view ends.
 		PlayerLoop.Frames(200);
 		PlayerLoop.Broadcast("OnApplicationFocus", false);
 		PlayerLoop.Broadcast("OnApplicationFocus", true);
 		PlayerLoop.Frames(30);
-		Assert.Equal("UIPause", Front());
+		Assert.Equal("UIPause", Game.Front);
 	}
 
 	[Fact]
 	public void RestartFromPausePutsTheRideBackToItsStart()
 	{
 		Game.Launch();
-		EnterRide(1);
+		Game.EnterRide(1, 100);
 		float start = Game.Ride.TheEndDistance;
 		Host.Throttle(1f);
 		PlayerLoop.Frames(250);
 		Assert.Equal(2, Game.Ride.TheCarEventValue);
 		Game.Tap("Pause");
 		Game.Tap("ReStart");
-		Assert.Equal("UIPlay", Front());
+		Assert.Equal("UIPlay", Game.Front);
 		Assert.Equal(new[] { 0, 6, 2 }, new[] { Game.Ride.TheCarEventValue, Game.Ride.TheLeftPassengers, Game.Ride.TheView });
 		Assert.Equal(start, Game.Ride.TheEndDistance, 0.1f);
 		Assert.Equal(1f, Game.Ride.CarCurrentPowerValue);
@@ -134,11 +123,11 @@ public class PlayTests
 	public void HomeFromPauseLandsOnTheMap()
 	{
 		Game.Launch();
-		EnterRide(1);
+		Game.EnterRide(1, 100);
 		Game.Tap("Pause");
 		Game.Tap("Home", 60);
 		Assert.Equal("StartScene", Application.loadedLevelName);
-		Assert.Equal("UISelectScene", Front());
+		Assert.Equal("UISelectScene", Game.Front);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.NotNull(Host.Find("Level1"));
 	}
@@ -153,8 +142,8 @@ public class PlayTests
 		Game.Saved.fuelBottles = 2;
 		Game.Saved.carUpgradeData[3] = 2;
 		Game.Saved.missionState[3] = Game.Saved.missionState[4] = 1;
-		EnterRide(1);
-		Assert.Equal("1", Label("Shield/Count"));
+		Game.EnterRide(1, 100);
+		Assert.Equal("1", Game.Text("Shield/Count"));
 		Game.Tap("View", 1);
 		Game.Tap("View", 1);
 		Assert.Equal(1, Game.Ride.TheView);
@@ -166,12 +155,12 @@ public class PlayTests
 		PlayerLoop.Frames(240);
 		Assert.Equal(0, Game.Ride.TheCarEventValue);
 		Assert.Equal(0, Game.Saved.magTimes);
-		Assert.Equal("0", Label("Shield/Count"));
+		Assert.Equal("0", Game.Text("Shield/Count"));
 		Assert.True(Game.Ride.CarCurrentPowerValue < 1f);
 		Game.Tap("FuelBottle", 0);
 		Assert.Equal(1f, Game.Ride.CarCurrentPowerValue);
 		Assert.Equal(1, Game.Saved.fuelBottles);
-		Assert.Equal("1", Label("FuelBottle/Count"));
+		Assert.Equal("1", Game.Text("FuelBottle/Count"));
 		PlayerLoop.Frames(10);
 		Assert.Equal(Game.Ride.CarCurrentPowerValue, Host.Find("UIPlay/Power").GetComponent<UISprite>().fillAmount);
 		Assert.Equal("Success", RideToEnd(0.6f).name);
@@ -228,6 +217,6 @@ public class PlayTests
 		Assert.Equal("Success", RideLevelOne(6).name);
 		Assert.Equal(3, StarsShown());
 		Assert.Equal(-1, Game.Saved.newGoldCup);
-		Assert.Equal("UIFiveStars", Front());
+		Assert.Equal("UIFiveStars", Game.Front);
 	}
 }

@@ -10,14 +10,10 @@ public class RideTests
 	static GameTemporaryData Ride => Game.Ride;
 	static Transform Head => Ride.TheCars[0].transform;
 
-	// Into a level's game scene as UIStartGame's Start does: the level, the scene name, MidScene.
 	static void Enter(int level)
 	{
 		Game.Launch();
-		Ride.TheLevel = level;
-		Ride.TheSceneName = UIStartGame.GameSceneName;
-		Application.LoadLevel("MidScene");
-		PlayerLoop.Frames(4);
+		Game.EnterRide(level, 4);
 		Assert.Equal("GameScene", Application.loadedLevelName);
 	}
 
