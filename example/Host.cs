@@ -39,7 +39,9 @@ public static class Host
 	{
 		UISlider slider = PlayerLoop.AllObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UISlider>()).LastOrDefault(s => s != null);
 		if (slider == null) return false;
+		// A drag, as NGUI sends it: the slider moves and its scripts hear OnDrag.
 		slider.value = value;
+		slider.gameObject.SendMessage("OnDrag");
 		return true;
 	}
 

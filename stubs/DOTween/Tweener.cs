@@ -90,7 +90,6 @@ namespace DG.Tweening
 		public Tweener SetLookAt(float lookAhead) { lookAt = true; this.lookAhead = lookAhead; return this; }
 		public Tweener SetEase(Ease ease) { this.ease = ease; return this; }
 		public Tweener SetLoops(int loops) { this.loops = loops == 0 ? 1 : loops; return this; }
-		public Tweener SetAutoKill(bool autoKill) { this.autoKill = autoKill; return this; }
 		public Tweener OnComplete(TweenCallback action) { onComplete = action; return this; }
 
 		public void ForceInit() { if (!started && !killed) Startup(); }
@@ -105,9 +104,6 @@ namespace DG.Tweening
 			playing = andPlay;
 			GotoFull(to);
 		}
-
-		public Tweener Pause() { playing = false; return this; }
-		public Tweener Play() { if (!killed) playing = true; return this; }
 
 		public void Kill(bool complete = false)
 		{

@@ -13,14 +13,4 @@ public static class NGUITools
 	{
 		if (go.activeInHierarchy) go.SendMessage("OnClick");
 	}
-
-	public static void Press(GameObject go, bool pressed)
-	{
-		if (go.activeInHierarchy) go.SendMessage("OnPress", pressed);
-	}
-
-	public static void Drag(GameObject go, Vector2 delta)
-	{
-		if (go.activeInHierarchy) go.SendMessage("OnDrag", delta);
-	}
 }

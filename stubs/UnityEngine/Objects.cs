@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-
 	public class Object
 	{
 		string objectName = "";
@@ -28,10 +26,8 @@ namespace UnityEngine
 		public override int GetHashCode() => GetInstanceID();
 
 		public static Object Instantiate(Object original) => Cloner.Clone(original, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
 		public static void Destroy(Object obj) => PlayerLoop.DeferDestroy(obj);
-		public static void DestroyImmediate(Object obj) => PlayerLoop.DestroyNow(obj);
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -47,18 +43,6 @@ namespace UnityEngine
 						if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			List<Object> found = new List<Object>();
-			foreach (GameObject g in PlayerLoop.objects)
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components)
-						if (type.IsInstanceOfType(c)) found.Add(c);
-			return found.ToArray();
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -67,8 +51,6 @@ namespace UnityEngine
 		internal bool activeValue = true, inScene, keepOnLoad;
 		readonly Transform t;
 		public string tag = "Untagged";
-		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
@@ -87,13 +69,11 @@ namespace UnityEngine
 		}
 
 		public Transform transform => t;
-		public GameObject gameObject => this;
 		public bool activeSelf => activeValue;
 		public bool activeInHierarchy => activeValue && (t.p == null || t.p.gameObject.activeInHierarchy);
 		public void SetActive(bool value) => PlayerLoop.ChangeActivation(this, () => activeValue = value);
 		public void SetActiveRecursively(bool value) => PlayerLoop.ChangeActivation(this, () => SetAll(t, value));
 		static void SetAll(Transform x, bool v) { x.gameObject.activeValue = v; foreach (Transform k in x.kids) SetAll(k, v); }
-		public bool CompareTag(string value) => tag == value;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -119,45 +99,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type) return c;
-			return null;
-		}
-
-		public T[] GetComponents<T>()
-		{
-			List<T> found = new List<T>();
-			foreach (Component c in components) if (c is T x) found.Add(x);
-			return found.ToArray();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default;
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			foreach (Component c in GetComponentsInChildren<Component>()) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			List<T> found = new List<T>();
-			Collect(t, includeInactive, found);
-			return found.ToArray();
-		}
-
-		static void Collect<T>(Transform x, bool inactive, List<T> found)
-		{
-			if (!inactive && !x.gameObject.activeInHierarchy) return;
-			foreach (Component c in x.gameObject.components) if (c is T y) found.Add(y);
-			foreach (Transform k in x.kids) Collect(k, inactive, found);
-		}
-
 		// Messages reach every script of an active object, whatever the method's visibility.
 		public void SendMessage(string methodName, object value = null)
 		{
@@ -165,20 +106,9 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray()) if (!c.destroyed) PlayerLoop.Call(c, methodName, value);
 		}
 
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => SendMessage(methodName, value);
-
-		public void BroadcastMessage(string methodName, object value = null)
-		{
-			SendMessage(methodName, value);
-			foreach (Transform k in t.kids.ToArray()) k.gameObject.BroadcastMessage(methodName, value);
-		}
-
 		public Animation animation => GetComponent<Animation>();
 		public Renderer renderer => GetComponent<Renderer>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
-		public Collider collider => GetComponent<Collider>();
-		public AudioSource audio => GetComponent<AudioSource>();
-		public Camera camera => GetComponent<Camera>();
 
 		// By name, or by path ("a/b", "/root/b"), among active scene objects.
 		public static GameObject Find(string name)
@@ -196,12 +126,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject g in PlayerLoop.objects) if (g.activeInHierarchy && g.tag == tag) return g;
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -212,24 +136,11 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string value) => go.tag == value;
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value);
-		public void BroadcastMessage(string methodName, object value = null) => go.BroadcastMessage(methodName, value);
 		public Animation animation => go.animation;
 		public Renderer renderer => go.renderer;
 		public Rigidbody rigidbody => go.rigidbody;
-		public Collider collider => go.collider;
-		public AudioSource audio => go.audio;
-		public Camera camera => go.camera;
 
 		// Engine components copy their own inner state here after Instantiate's memberwise clone.
 		internal virtual void AfterClone() { }
@@ -249,8 +160,6 @@ namespace UnityEngine
 				if (go != null && go.inScene && awoken && go.activeInHierarchy) PlayerLoop.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled => enabledValue && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -258,57 +167,38 @@ namespace UnityEngine
 		internal bool started;
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 
-		public static void print(object message) => Debug.Log(message);
-
-		public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
-
-		public Coroutine StartCoroutine(string methodName, object value = null)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			IEnumerator routine = PlayerLoop.Call(this, methodName, value) as IEnumerator;
-			return routine == null ? null : StartCoroutine(routine, methodName);
-		}
-
-		Coroutine StartCoroutine(IEnumerator routine, string methodName)
-		{
-			Coroutine c = new Coroutine(routine, methodName);
+			Coroutine c = new Coroutine(routine);
 			coroutines.Add(c);
 			c.Step();
 			return c;
 		}
 
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines) if (c.method == methodName) c.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines) if (c.root == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+		public Coroutine StartCoroutine(string methodName, object value = null)
+		{
+			IEnumerator routine = PlayerLoop.Call(this, methodName, value) as IEnumerator;
+			return routine == null ? null : StartCoroutine(routine);
+		}
+
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; coroutines.Clear(); }
 
 		internal override void AfterClone() { started = false; coroutines = new List<Coroutine>(); }
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
+	public sealed class WaitForEndOfFrame { }
 
 	// A running coroutine: each step runs to the next yield. A yielded IEnumerator runs nested at
-	// once; a yielded Coroutine is waited for; WaitForSeconds waits game time; anything else one frame.
-	public sealed class Coroutine : YieldInstruction
+	// once; a yielded Coroutine is waited for; anything else waits one frame.
+	public sealed class Coroutine
 	{
-		internal readonly IEnumerator root;
-		internal readonly string method;
 		internal bool done;
 		internal int startFrame;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		Coroutine waitingFor;
-		float resumeTime;
 
-		internal Coroutine(IEnumerator routine, string method)
+		internal Coroutine(IEnumerator routine)
 		{
-			root = routine;
-			this.method = method;
 			startFrame = Time.frameCount;
 			stack.Push(routine);
 		}
@@ -319,14 +209,12 @@ namespace UnityEngine
 			{
 				if (waitingFor != null && !waitingFor.done) return;
 				waitingFor = null;
-				if (Time.time < resumeTime) return;
 				if (stack.Count == 0) { done = true; return; }
 				IEnumerator top = stack.Peek();
 				if (!top.MoveNext()) { stack.Pop(); continue; }
 				object cur = top.Current;
 				if (cur is IEnumerator nested) { stack.Push(nested); continue; }
 				if (cur is Coroutine other) waitingFor = other;
-				else if (cur is WaitForSeconds w) resumeTime = Time.time + w.seconds;
 				return;
 			}
 		}

@@ -40,7 +40,6 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += Time.fixedDeltaTime;
 			Input.BeginFrame();
 			foreach (MonoBehaviour b in Live()) if (Runs(b) && !b.started) StartNow(b);
 			if (Time.timeScale != 0) Run("FixedUpdate");
@@ -230,7 +229,7 @@ namespace UnityEngine
 
 		static GameObject Copy(GameObject src, Transform parent, Dictionary<Object, Object> map, List<GameObject> made)
 		{
-			GameObject g = new GameObject(src.name, true) { tag = src.tag, layer = src.layer, isStatic = src.isStatic };
+			GameObject g = new GameObject(src.name, true) { tag = src.tag };
 			g.activeValue = src.activeValue;
 			made.Add(g);
 			Transform t = g.transform;

@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes => Encoding.UTF8.GetBytes(text);
 		public override string ToString() => text;
 	}
 
@@ -36,8 +35,6 @@ namespace UnityEngine
 			Object o = Load(path);
 			return o != null && type.IsInstanceOfType(o) ? o : null;
 		}
-
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 	}
 
 	// Reads the placeholder prefab form (see the contract): "NAME [@x,y,z] [%scale] [!inactive] [: TOKEN ...]",

@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine's Transform (engine stub, written from the game's calls).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 lp;
 		internal Quaternion lr = Quaternion.identity;
@@ -15,7 +14,7 @@ namespace UnityEngine
 		internal Transform() { }
 
 		public Vector3 localPosition { get => lp; set => lp = value; }
-		public Quaternion localRotation { get => lr; set => lr = value; }
+		public Quaternion localRotation { set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
 		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 		public Vector3 position { get => p == null ? lp : p.TransformPoint(lp); set => lp = p == null ? value : p.InverseTransformPoint(value); }
@@ -23,7 +22,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => p == null ? ls : Vector3.Scale(p.lossyScale, ls);
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+		public Vector3 up => rotation * Vector3.up;
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 
 		public Transform parent { get => p; set => SetParent(value, true); }
@@ -31,8 +30,6 @@ namespace UnityEngine
 		public int childCount => kids.Count;
 		public int GetChildCount() => kids.Count;
 		public Transform GetChild(int index) => kids[index];
-		public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
-		public int GetSiblingIndex() => p == null ? 0 : p.kids.IndexOf(this);
 
 		// A child by name, or a path of names ("a/b") below this transform.
 		public Transform Find(string name)
@@ -47,14 +44,6 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild(string name) => Find(name);
-
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform x = this; x != null; x = x.p) if (x == other) return true;
-			return false;
-		}
-
-		public void SetParent(Transform parent) => SetParent(parent, true);
 
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
@@ -77,8 +66,6 @@ namespace UnityEngine
 			});
 		}
 
-		public void DetachChildren() { foreach (Transform k in kids.ToArray()) k.SetParent(null); }
-
 		public Vector3 TransformPoint(Vector3 v)
 		{
 			v = lp + lr * Vector3.Scale(ls, v);
@@ -92,12 +79,7 @@ namespace UnityEngine
 			return new Vector3(ls.x == 0 ? 0 : v.x / ls.x, ls.y == 0 ? 0 : v.y / ls.y, ls.z == 0 ? 0 : v.z / ls.z);
 		}
 
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-
 		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self) => Turn(Quaternion.Euler(eulerAngles), relativeTo);
-		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Turn(Quaternion.Euler(x, y, z), relativeTo);
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self) => Turn(Quaternion.AngleAxis(angle, axis), relativeTo);
 
 		void Turn(Quaternion q, Space relativeTo)
 		{
@@ -121,9 +103,5 @@ namespace UnityEngine
 			Vector3 f = worldPosition - position;
 			if (f.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(f, worldUp);
 		}
-
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
 	}
 }
