@@ -45,10 +45,13 @@ public static class Host
 		return true;
 	}
 
-	// The labels that show (active, unhidden by a zero scale), then the ride's state in the game scene.
+	// The panel in front, the labels that show (active, unhidden by a zero scale), then the ride's state
+	// in the game scene or the VR scene.
 	public static string Screen()
 	{
 		StringBuilder text = new StringBuilder("scene " + Application.loadedLevelName + "\n");
+		UIManager manager = (UIManager)Object.FindObjectOfType(typeof(UIManager));
+		if (manager != null && manager.CurrentPanelTransform != null) text.Append("front " + manager.CurrentPanelTransform.name + "\n");
 		foreach (GameObject o in PlayerLoop.AllObjects().Where(o => o.activeInHierarchy && Shown(o.transform)))
 		{
 			UILabel label = o.GetComponent<UILabel>();
@@ -60,6 +63,10 @@ public static class Host
 			text.Append(string.Format("  ride: view {0} speed {1:0.00} fuel {2:0.00} riders {3} event {4} success {5} end {6:0.0}\n",
 				data.TheView, data.TheCurrentRealSpeed, data.CarCurrentPowerValue, data.TheLeftPassengers, data.TheCarEventValue, data.TheGameSuccess, data.TheEndDistance));
 		}
+		CameraRay ray = (CameraRay)Object.FindObjectOfType(typeof(CameraRay));
+		if (ray != null)
+			text.Append(string.Format("  vr: started {0} ended {1} end panel {2} gaze {3:0.00}\n",
+				CarRun.IsStarted, CarRun.End, ray.EndPanel.gameObject.activeInHierarchy, ray.PointTips.fillAmount));
 		return text.ToString();
 	}
 
