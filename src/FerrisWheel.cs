@@ -16,7 +16,7 @@ public class FerrisWheel : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		Angle = (Angle + 1)%360;
+		Angle = (Angle + 1)%1200;
 
 		Wheel.localEulerAngles = new Vector3(Angle * 0.3f,0,0);
 

@@ -35,7 +35,7 @@ public class GameStart : MonoBehaviour {
 			// the sign-in's clock (server seconds since 1970, converted as UISevenReward does).
 			Data.signInTimes = 1;
 			long Seconds = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
-			SetTime(Data.lastSignInTime, new DateTime(Seconds * 10000000).AddYears(1969).AddDays(-1));
+			SetTime(Data.lastSignInTime, new DateTime(Seconds * 10000000).AddTicks(new DateTime(1970, 1, 1).Ticks).AddDays(-1));
 			SetTime(Data.firstSignInTime, Now);
 		}
 		// The first launch of a day starts that day's offer.

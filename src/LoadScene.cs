@@ -140,8 +140,8 @@ public class LoadScene : MonoBehaviour {
 					if(singleGodObj.transform.GetChild(i).renderer != null){
 						singleGodObj.transform.GetChild(i).renderer.lightmapIndex = 0;
 						singleGodObj.transform.GetChild(i).renderer.lightmapTilingOffset = StringToVector4(ChildLightMapOffset);
-						ChildLightMapOffset.Remove(0,ChildLightMapOffset.Length);
 					}
+					ChildLightMapOffset.Remove(0,ChildLightMapOffset.Length);
 				}				
 			}
 			

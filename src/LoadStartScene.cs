@@ -136,8 +136,8 @@ public class LoadStartScene : MonoBehaviour {
 					if(singleGodObj.transform.GetChild(i).renderer != null){
 						singleGodObj.transform.GetChild(i).renderer.lightmapIndex = 0;
 						singleGodObj.transform.GetChild(i).renderer.lightmapTilingOffset = StringToVector4(ChildLightMapOffset);
-						ChildLightMapOffset.Remove(0,ChildLightMapOffset.Length);
 					}
+					ChildLightMapOffset.Remove(0,ChildLightMapOffset.Length);
 				}
 			}
 		}

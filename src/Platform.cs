@@ -126,7 +126,6 @@ public class Platform : MonoBehaviour
                 {
                     var go = new GameObject("Platform");
                     _instance = go.AddComponent<Platform>();
-                    _instance.Awake();
                     DontDestroyOnLoad(_instance.gameObject);
                 }
             }
@@ -591,6 +590,7 @@ public class Platform : MonoBehaviour
         tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         tex.Apply();
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
         // ToFileTime counts 100-nanosecond ticks, so two captures get different file names unless
         // they happen in the same tick.
         string imagePath = Application.persistentDataPath + "/" + DateTime.Now.ToFileTime().ToString() + ".png";

@@ -24,10 +24,9 @@ public class TailView : CameraView {
 
     public override void View() {
         CurrentCameraSpeed = Data.TheCurrentRealSpeed;
-        // Negative speed is mirrored to positive without the 1.0 cap, so reversing faster than 1
-        // is not clamped.
+        // Negative speed is mirrored to positive, then capped at 1.0 either way.
         if(CurrentCameraSpeed < 0) { CurrentCameraSpeed = -CurrentCameraSpeed; }
-        else if (CurrentCameraSpeed > 1.0f) { CurrentCameraSpeed = 1.0f; }
+        if (CurrentCameraSpeed > 1.0f) { CurrentCameraSpeed = 1.0f; }
         // At speed 0 the offset is 4 back and 4 up; at speed 1 it is 9 and 9.
         ForwardDistance = 4.0f + 5.0f * CurrentCameraSpeed;
         UpDistacne = 4.0f + 5.0f * CurrentCameraSpeed;

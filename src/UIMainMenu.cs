@@ -163,11 +163,11 @@ public class UIMainMenu : UIPanelBase {
         if (Platform.CheckNetworkAccess()) {
             ServerSeconds = Platform.GetServerTime();
         }
-        // Seconds become ticks, 10,000,000 each, counted from year 1, then shift by 1969 years to
-        // count from 1970: 86400 lands one day after the start of 1970. Offline, ServerSeconds
+        // Seconds become ticks, 10,000,000 each, counted from year 1, then shift by the ticks of
+        // 1970-01-01 to count from 1970: 86400 lands one day after the start of 1970. Offline, ServerSeconds
         // stays 0 and the day count comes out negative.
         System.DateTime ServerTime = new System.DateTime(ServerSeconds * 10000000);
-        ServerTime = ServerTime.AddYears(1969);
+        ServerTime = ServerTime.AddTicks(new System.DateTime(1970, 1, 1).Ticks);
         // Both dates are cut to midnight, so the result counts calendar days, not 24-hour spans.
         ServerTime = new System.DateTime(ServerTime.Year, ServerTime.Month, ServerTime.Day,0,0,0);
         return (int)ServerTime.Subtract(LastTime).TotalDays;
@@ -182,7 +182,7 @@ public class UIMainMenu : UIPanelBase {
         else if (Play.localScale.x <= 1.0f) {
             LerpValue = -0.005f;
         }
-        Play.localScale -= new Vector3(LerpValue, LerpValue, 1);
+        Play.localScale -= new Vector3(LerpValue, LerpValue, 0);
     }
 
     private void OnClickVr(GameObject Obj) {

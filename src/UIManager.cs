@@ -46,7 +46,7 @@ public class UIManager : MonoBehaviour {
         SetCurrentPanelActive(true);
 
 		CurrentPanelTransform.localPosition = Vector3.zero;
-        CurrentPanelTransform.localScale = new Vector3(Rate, 1f, 0f);
+        CurrentPanelTransform.localScale = new Vector3(Rate, 1f, 1f);
 		CurrentPanelObject.InitInterface (CurrentPanelTransform);
 		CurrentPanelObject.RefleshInterface ();
 	}

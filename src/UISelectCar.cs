@@ -355,7 +355,7 @@ public class UISelectCar : UIPanelBase {
         }
         string Kind;
         if (UpgradeIndex == 0) {
-            Kind = "coin-";
+            Kind = "acc-";
         } else if (UpgradeIndex == 1) {
             Kind = "dec-";
         } else if (UpgradeIndex == 2) {

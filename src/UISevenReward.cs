@@ -26,26 +26,27 @@ public class UISevenReward : UIPanelBase
 
 	public override void InitInterface(Transform Panel)
 	{
-		if (ThisPanel != null)
+		// The panel's children and buttons are wired on the first open only; the day states below
+		// are worked out on every open, as a new day or a finished cycle may have come since.
+		if (ThisPanel == null)
 		{
-			return;
+			CommonInit(Panel);
+			for (int i = 1; i <= 7; i++)
+			{
+				Days[i - 1] = ChildIndex["Day" + i];
+				DaySprite[i - 1] = Days[i - 1].GetComponent<UISprite>();
+				DayScale[i - 1] = Days[i - 1].GetComponent<UIButtonScale>();
+			}
+			NetWorkLabel = ChildIndex["NetworkTip"].GetComponent<UILabel>();
+			UIEventListener.Get(ChildIndex["PreviousUI"].gameObject).onClick = OnClickBack;
+			UIEventListener.Get(Days[0].gameObject).onClick = OnClickDay1;
+			UIEventListener.Get(Days[1].gameObject).onClick = OnClickDay2;
+			UIEventListener.Get(Days[2].gameObject).onClick = OnClickDay3;
+			UIEventListener.Get(Days[3].gameObject).onClick = OnClickDay4;
+			UIEventListener.Get(Days[4].gameObject).onClick = OnClickDay5;
+			UIEventListener.Get(Days[5].gameObject).onClick = OnClickDay6;
+			UIEventListener.Get(Days[6].gameObject).onClick = OnClickDay7;
 		}
-		CommonInit(Panel);
-		for (int i = 1; i <= 7; i++)
-		{
-			Days[i - 1] = ChildIndex["Day" + i];
-			DaySprite[i - 1] = Days[i - 1].GetComponent<UISprite>();
-			DayScale[i - 1] = Days[i - 1].GetComponent<UIButtonScale>();
-		}
-		NetWorkLabel = ChildIndex["NetworkTip"].GetComponent<UILabel>();
-		UIEventListener.Get(ChildIndex["PreviousUI"].gameObject).onClick = OnClickBack;
-		UIEventListener.Get(Days[0].gameObject).onClick = OnClickDay1;
-		UIEventListener.Get(Days[1].gameObject).onClick = OnClickDay2;
-		UIEventListener.Get(Days[2].gameObject).onClick = OnClickDay3;
-		UIEventListener.Get(Days[3].gameObject).onClick = OnClickDay4;
-		UIEventListener.Get(Days[4].gameObject).onClick = OnClickDay5;
-		UIEventListener.Get(Days[5].gameObject).onClick = OnClickDay6;
-		UIEventListener.Get(Days[6].gameObject).onClick = OnClickDay7;
 
 
 		SpaceTime = GetSpaceTime();
@@ -241,10 +242,10 @@ public class UISevenReward : UIPanelBase
 			ServerTime = Platform.GetServerTime();
 		}
 
-		// Seconds to ticks: one second is 10,000,000 ticks; adding 1969 years shifts year 1 to
-		// 1970, the Unix epoch year.
+		// Seconds to ticks: one second is 10,000,000 ticks; adding the ticks of 1970-01-01 moves the
+		// count from year 1 to the Unix epoch.
 		DateTime NowDate = new DateTime((long)ServerTime * 10000000);
-		NowDate = NowDate.AddYears(1969);
+		NowDate = NowDate.AddTicks(new DateTime(1970, 1, 1).Ticks);
 		NowDate = new DateTime(NowDate.Year, NowDate.Month, NowDate.Day, 0, 0, 0);
 		TimeSpan DateSpace = NowDate.Subtract(InstallTime);
 
@@ -257,7 +258,7 @@ public class UISevenReward : UIPanelBase
 	private void StoreCurrentTime()
 	{
 		DateTime NowDate = new DateTime((long)Platform.GetServerTime() * 10000000);
-		NowDate = NowDate.AddYears(1969);
+		NowDate = NowDate.AddTicks(new DateTime(1970, 1, 1).Ticks);
 		UIPermanentData.lastSignInTime[0] = NowDate.Year;
 		UIPermanentData.lastSignInTime[1] = NowDate.Month;
 		UIPermanentData.lastSignInTime[2] = NowDate.Day;

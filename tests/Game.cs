@@ -87,7 +87,7 @@ public static class Game
 	// The last sign-in dated some days back on the sign-in's clock (server seconds since 1970).
 	public static void SignedIn(int daysAgo)
 	{
-		DateTime day = new DateTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds() * 10000000).AddYears(1969).AddDays(-daysAgo);
+		DateTime day = new DateTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds() * 10000000).AddTicks(new DateTime(1970, 1, 1).Ticks).AddDays(-daysAgo);
 		Saved.lastSignInTime[0] = day.Year;
 		Saved.lastSignInTime[1] = day.Month;
 		Saved.lastSignInTime[2] = day.Day;

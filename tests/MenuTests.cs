@@ -96,6 +96,11 @@ public class MenuTests
 		Game.Tap("Day7");
 		Assert.Equal(new[] { 0, 0, 1, 0 }, Stock());
 		Assert.Equal(8, Game.Saved.signInTimes);
+		// The next day comes while the game is open: opened again, the sign-in starts over at day 1.
+		Game.Tap("PreviousUI");
+		Game.SignedIn(1);
+		Game.Tap("SignIn");
+		Assert.Equal(1f, Scale("Day1/CanGet"));
 		Relaunch(folder, saved => Game.SignedIn(1));
 		Assert.Equal(1f, Scale("Day1/CanGet"));
 		Game.Tap("Day1");

@@ -62,6 +62,8 @@ public class RideTests
 		PlayerLoop.Frames(3);
 		Assert.Equal("GameScene", Application.loadedLevelName);
 		Assert.Equal(1, Ride.TheLevel);
+		// The level line's second child offset reaches the barrier's Arm past Post, which has no renderer.
+		Assert.Equal(0.25f, Host.Find("Arm").GetComponent<Renderer>().lightmapTilingOffset.z);
 		Until(() => Ride.isStartCameraViewEnd, 400);
 		// The camera settles behind the tail and the UI camera is back in place.
 		Transform tail = Ride.TheCars[5].transform.GetChild(0);

@@ -21,8 +21,18 @@ public class StartTests
 		Assert.Equal(new[] { 0, 1, 2 }, saved.missionQueue[..3]);
 		Assert.Equal(DateTime.Now.Day, saved.firstSignInTime[2]);
 		Assert.Equal(1, Game.Ride.TheCarIndex);
+		Assert.Equal(0.25f, Host.Find("Arm").GetComponent<Renderer>().lightmapTilingOffset.z);
 		Assert.NotNull(Host.Find("UIMainMenu/Coins"));
 		Assert.Matches(@"^\d\d:\d\d:\d\d$", Host.Find("UIMainMenu/Gifts/Time").GetComponent<UILabel>().text);
+	}
+
+	// Read with none in the scene, Platform makes its own, which asks the device for billing once.
+	[Fact]
+	public void PlatformMadeOnDemandCreatesBillingOnce()
+	{
+		Game.NewProcess(Game.NewSaveFolder());
+		Assert.NotNull(Platform.Instance);
+		Assert.Single(AndroidDevice.Calls, call => call == "internalCreateBilling");
 	}
 
 	static readonly PropertyInfo[] Fields = typeof(GamePermanentData).GetProperties(BindingFlags.Public | BindingFlags.Instance);

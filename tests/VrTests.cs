@@ -63,7 +63,14 @@ public class VrTests
 		Assert.Equal(0, Pointer.fillAmount);
 
 		Transform car = Host.Find("Car").transform, rig = Host.Find("Rig").transform, wheel = Host.Find("Wheel").transform;
-		PlayerLoop.Frames(500);
+		float step = 0;
+		for (int i = 0; i < 500; i++)
+		{
+			Vector3 before = wheel.forward;
+			PlayerLoop.Frame();
+			step = Mathf.Max(step, Vector3.Angle(before, wheel.forward));
+		}
+		Assert.InRange(step, 0.1f, 0.5f);
 		Assert.False(CarRun.End);
 		Assert.True(car.position.magnitude > 20);
 		Assert.InRange(Vector3.Distance(rig.position, car.position), 3f, 4f);
