@@ -271,7 +271,7 @@ public class UIManager : MonoBehaviour {
 		CurrentPanelTransform = PanelChildTransform [Name];
         //设置选择场景 界面
         NGUITools.SetActive(PanelChildTransform["UISelectScene"].gameObject, true);
-        PanelChildTransform["UISelectScene"].localScale = new Vector3(Rate, 1f, 0f);
+        PanelChildTransform["UISelectScene"].localScale = new Vector3(Rate, 1f, 1f);
         UISelectScene.GetSignalObject().InitInterface(PanelChildTransform["UISelectScene"]);
         UISceneMap.IsSelectScenePanel = true;
 
