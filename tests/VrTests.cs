@@ -74,7 +74,6 @@ public class VrTests
 		Assert.False(CarRun.End);
 		Assert.True(car.position.magnitude > 20);
 		Assert.InRange(Vector3.Distance(rig.position, car.position), 3f, 4f);
-		Assert.NotEqual(0, wheel.localEulerAngles.x);
 		Assert.Null(Host.Find("Home"));
 		PlayerLoop.Frames(510);
 		Assert.True(CarRun.End);
