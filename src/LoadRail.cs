@@ -37,8 +37,7 @@ public class LoadRail : MonoBehaviour {
 		// Must run before parsing because the static lists keep entries from the previous level
 		// load.
 		ClearList();
-		StringBuilder Infor = new StringBuilder(Resources.Load("raillevel"+Data.TheLevel).ToString());
-		ReadXmlFromFile(Infor);
+		ParseRailText(new StringBuilder(Resources.Load("raillevel"+Data.TheLevel).ToString()));
 		RebuildRail();
 		GetData();
     }
@@ -63,7 +62,7 @@ public class LoadRail : MonoBehaviour {
 	/// One rail per line, fields split by single spaces; a field is only stored when a space
 	/// follows it, so every field, including the last, needs a trailing space or it is dropped.
 	/// </summary>
-	void ReadXmlFromFile(StringBuilder FileText){
+	void ParseRailText(StringBuilder FileText){
 		if(FileText == null)
 			return;
 		int PosSign = 0;
@@ -154,7 +153,7 @@ public class LoadRail : MonoBehaviour {
 	/// form) yields 0, and a '-' anywhere negates the whole value.
 	/// </summary>
 	float StringToFloat(StringBuilder Str){
-		float New = 0;
+		float Result = 0;
 		float Sign = 1;
 		bool IsGetFloat = false;
 		float Base = 10;
@@ -169,16 +168,16 @@ public class LoadRail : MonoBehaviour {
 					IsGetFloat = true;
 				}else{
 					if(!IsGetFloat){
-						New = New * 10 + (Str[i] - 48);
+						Result = Result * 10 + (Str[i] - 48);
 					}else{
-						New = New + (Str[i] - 48) / Base;
+						Result = Result + (Str[i] - 48) / Base;
 						Base = Base * 10;
 					}
 				}
 			}
 		}
-		New = New * Sign;
-		return New;
+		Result = Result * Sign;
+		return Result;
 	}
 	void GetData(){
 		Data.TheRailObject = RailObject;
@@ -204,15 +203,15 @@ public class LoadRail : MonoBehaviour {
 		List<Vector3> Points = new List<Vector3>();
 		int i = 0;
 		while(i != -1){
-			Transform Parent = Data.TheRailObject[i].transform;
+			Transform RailTransform = Data.TheRailObject[i].transform;
 			// Assumes the children after the first come in five groups of RayNum; points come from
 			// the third group, e.g. 21 children gives RayNum 4, ChildId 8 and points from children
 			// 8 to 10.
-			int Num = Parent.GetChildCount() - 1;
+			int Num = RailTransform.GetChildCount() - 1;
 			int RayNum = Num / 5;
 			int ChildId = RayNum * 2;
 			for(int j = 0;j < RayNum - 1;++j){
-				Points.Add(Parent.GetChild(ChildId+j).position);
+				Points.Add(RailTransform.GetChild(ChildId+j).position);
 			}
 			if(IsNormalPath){
 				i = GetRightChildIdFirst(i);

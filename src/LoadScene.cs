@@ -118,41 +118,41 @@ public class LoadScene : MonoBehaviour {
 		// A name that is not a GameObject prefab loads null and the line is silently skipped.
 		Object PrefabObject= Resources.Load(Name.ToString(),typeof(GameObject));
 		
-		GameObject singleGodObj = null;
+		GameObject SceneObject = null;
 		if(PrefabObject != null){
-			singleGodObj = (GameObject)Instantiate(PrefabObject);
-			singleGodObj.transform.position = StringToVector3(Position);
-			singleGodObj.transform.eulerAngles = StringToVector3(Rotation);
-			singleGodObj.transform.localScale = StringToVector3(Scale);
-			if(singleGodObj.GetComponent<Renderer>()!=null)
+			SceneObject = (GameObject)Instantiate(PrefabObject);
+			SceneObject.transform.position = StringToVector3(Position);
+			SceneObject.transform.eulerAngles = StringToVector3(Rotation);
+			SceneObject.transform.localScale = StringToVector3(Scale);
+			if(SceneObject.GetComponent<Renderer>()!=null)
 			{
 				// All renderers use lightmap 0, the only entry set in GetLightMap.
-				singleGodObj.renderer.lightmapIndex = 0;
-				singleGodObj.renderer.lightmapTilingOffset = StringToVector4(ParentLightMapOffset);
+				SceneObject.renderer.lightmapIndex = 0;
+				SceneObject.renderer.lightmapTilingOffset = StringToVector4(ParentLightMapOffset);
 			}
 			// Child offsets are consumed in child order, one per child; a child without a renderer
 			// still uses up an entry.
 			if(LineForChild.Length > 0 ){
 				Start = 0;
-				int Count = singleGodObj.transform.GetChildCount();
+				int Count = SceneObject.transform.GetChildCount();
 				for(int i=0;i<Count;++i){
 					Start = GetCurrentString(LineForChild,ChildLightMapOffset,Start,' ');
-					if(singleGodObj.transform.GetChild(i).renderer != null){
-						singleGodObj.transform.GetChild(i).renderer.lightmapIndex = 0;
-						singleGodObj.transform.GetChild(i).renderer.lightmapTilingOffset = StringToVector4(ChildLightMapOffset);
+					if(SceneObject.transform.GetChild(i).renderer != null){
+						SceneObject.transform.GetChild(i).renderer.lightmapIndex = 0;
+						SceneObject.transform.GetChild(i).renderer.lightmapTilingOffset = StringToVector4(ChildLightMapOffset);
 					}
 					ChildLightMapOffset.Remove(0,ChildLightMapOffset.Length);
 				}				
 			}
 			
 			if(Type.ToString().Equals("Normal")){
-				singleGodObj.transform.parent = Normal.transform;
+				SceneObject.transform.parent = Normal.transform;
 			}
 			else if(Type.ToString().Equals("HighLoad")){
-				singleGodObj.transform.parent = HighLoad.transform;
+				SceneObject.transform.parent = HighLoad.transform;
 			}
 			else{
-				singleGodObj.transform.parent = Static.transform;
+				SceneObject.transform.parent = Static.transform;
 			}
 		}
 	}
@@ -214,7 +214,7 @@ public class LoadScene : MonoBehaviour {
 		return new Vector4(Vec4[0],Vec4[1],Vec4[2],Vec4[3]);
 	}
 	float StringToFloat(StringBuilder Str){
-		float New = 0;
+		float Result = 0;
 		float Sign = 1;
 		bool IsGetFloat = false;
 		float Base = 10;
@@ -229,15 +229,15 @@ public class LoadScene : MonoBehaviour {
 					IsGetFloat = true;
 				}else{
 					if(!IsGetFloat){
-						New = New * 10 + (Str[i] - 48);
+						Result = Result * 10 + (Str[i] - 48);
 					}else{
-						New = New + (Str[i] - 48) / Base;
+						Result = Result + (Str[i] - 48) / Base;
 						Base = Base * 10;
 					}
 				}
 			}
 		}
-		New = New * Sign;
-		return New;
+		Result = Result * Sign;
+		return Result;
 	}
 }

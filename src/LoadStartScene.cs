@@ -112,30 +112,30 @@ public class LoadStartScene : MonoBehaviour {
 		if(Type.ToString().Equals("HighLoad") && PhoneEnvironment.IsPhoneBad)
 			return;
 		Object PrefabObject= Resources.Load(Name.ToString(),typeof(GameObject));
-		GameObject singleGodObj = null;
+		GameObject SceneObject = null;
 		// Created objects stay at the root, unlike the in-game loader, which groups them under
 		// Normal, HighLoad or Static.
 		if(PrefabObject != null && PrefabObject.GetType().ToString().Equals("UnityEngine.GameObject")){
-			singleGodObj = (GameObject)Instantiate(PrefabObject);
-			singleGodObj.transform.position = StringToVector3(Position);
-			singleGodObj.transform.eulerAngles = StringToVector3(Rotation);
-			singleGodObj.transform.localScale = StringToVector3(Scale);
-			if(singleGodObj.GetComponent<Renderer>()!=null)
+			SceneObject = (GameObject)Instantiate(PrefabObject);
+			SceneObject.transform.position = StringToVector3(Position);
+			SceneObject.transform.eulerAngles = StringToVector3(Rotation);
+			SceneObject.transform.localScale = StringToVector3(Scale);
+			if(SceneObject.GetComponent<Renderer>()!=null)
 			{
-				singleGodObj.renderer.lightmapIndex = 0;
-				singleGodObj.renderer.lightmapTilingOffset = StringToVector4(ParentLightMapOffset);
+				SceneObject.renderer.lightmapIndex = 0;
+				SceneObject.renderer.lightmapTilingOffset = StringToVector4(ParentLightMapOffset);
 			}
 			
 			// One offset per child in child order; children without a renderer still use up an
 			// entry.
 			if(LineForChild.Length > 0 ){
 				Start = 0;
-				int Count = singleGodObj.transform.GetChildCount();
+				int Count = SceneObject.transform.GetChildCount();
 				for(int i=0;i<Count;++i){
 					Start = GetCurrentString(LineForChild,ChildLightMapOffset,Start,' ');
-					if(singleGodObj.transform.GetChild(i).renderer != null){
-						singleGodObj.transform.GetChild(i).renderer.lightmapIndex = 0;
-						singleGodObj.transform.GetChild(i).renderer.lightmapTilingOffset = StringToVector4(ChildLightMapOffset);
+					if(SceneObject.transform.GetChild(i).renderer != null){
+						SceneObject.transform.GetChild(i).renderer.lightmapIndex = 0;
+						SceneObject.transform.GetChild(i).renderer.lightmapTilingOffset = StringToVector4(ChildLightMapOffset);
 					}
 					ChildLightMapOffset.Remove(0,ChildLightMapOffset.Length);
 				}
@@ -199,7 +199,7 @@ public class LoadStartScene : MonoBehaviour {
 	/// 'E' makes the result 0 and any '-' negates the whole value.
 	/// </summary>
 	float StringToFloat(StringBuilder Str){
-		float New = 0;
+		float Result = 0;
 		float Sign = 1;
 		bool IsGetFloat = false;
 		float Base = 10;
@@ -214,15 +214,15 @@ public class LoadStartScene : MonoBehaviour {
 					IsGetFloat = true;
 				}else{
 					if(!IsGetFloat){
-						New = New * 10 + (Str[i] - 48);
+						Result = Result * 10 + (Str[i] - 48);
 					}else{
-						New = New + (Str[i] - 48) / Base;
+						Result = Result + (Str[i] - 48) / Base;
 						Base = Base * 10;
 					}
 				}
 			}
 		}
-		New = New * Sign;
-		return New;
+		Result = Result * Sign;
+		return Result;
 	}
 }
