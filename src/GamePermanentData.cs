@@ -410,13 +410,13 @@ public class GamePermanentData
 		set { LevelOnePassCurve = value; }
 	}
 
-	public int firstLevelDragUpTImes
+	public int firstLevelDragUpTimes
 	{
 		get { return FirstLevelDragUpTimes; }
 		set { FirstLevelDragUpTimes = value; }
 	}
 
-	public int secondLevelDragUpTImes
+	public int secondLevelDragUpTimes
 	{
 		get { return SecondLevelDragUpTimes; }
 		set { SecondLevelDragUpTimes = value; }

@@ -11,15 +11,15 @@ public class MenuSoundManager : MonoBehaviour {
 	GameTemporaryData Data;
 	GamePermanentData PermanentData;		
 	bool BgmClipOn;
-	int BmgSoundIndex;
+	int BgmSoundIndex;
 	void Start(){
 		if(PhoneEnvironment.IsPhoneBad)
 			return;
 		Data = GameTemporaryData.GetGameDataObject();
 		PermanentData = GamePermanentData.GetGameDataObject();
-		BmgSoundIndex = Data.bgmSoundIndex;
+		BgmSoundIndex = Data.bgmSoundIndex;
 		Music = gameObject.AddComponent<AudioSource>();
-		SoundPlay(Music,BgmAudioClip[BmgSoundIndex]);
+		SoundPlay(Music,BgmAudioClip[BgmSoundIndex]);
 		
 	}
 	void Update(){
@@ -31,7 +31,7 @@ public class MenuSoundManager : MonoBehaviour {
 
 	void BgmSoundPlay(){
 		if(PermanentData.musicOn == 1 && !BgmClipOn){
-			Music.clip = BgmAudioClip[BmgSoundIndex];
+			Music.clip = BgmAudioClip[BgmSoundIndex];
 			Music.Play();
 			BgmClipOn = true;
 		}else if(PermanentData.musicOn == 0 && BgmClipOn){
@@ -59,10 +59,10 @@ public class MenuSoundManager : MonoBehaviour {
 			}
 		}		
 	}
-	void SoundPlay(AudioSource As,AudioClip Ac){
-		As.clip = Ac;
-		As.loop = true;
-		As.Play();
+	void SoundPlay(AudioSource Source,AudioClip Clip){
+		Source.clip = Clip;
+		Source.loop = true;
+		Source.Play();
 		BgmClipOn = true;
 	}
 }

@@ -227,9 +227,9 @@ public class UIAchievement : UIPanelBase
 			// Reward and target tables are laid out tier-major, nine entries per tier; a maxed
 			// achievement (state 3) reuses tier 2, e.g. index 4 at state 3 reads entry 4 + 2*9 =
 			// 22.
-			int temp = Index + (AchievementState == 3 ? 2 : AchievementState) * 9;
-			AchievementReward = GameConstData.GetAchievementReward(temp);
-			AchievementTarget = GameConstData.GetAchievementTarget(temp);
+			int TableIndex = Index + (AchievementState == 3 ? 2 : AchievementState) * 9;
+			AchievementReward = GameConstData.GetAchievementReward(TableIndex);
+			AchievementTarget = GameConstData.GetAchievementTarget(TableIndex);
 			// Progress can exceed the target, so the rate may pass 1; callers clamp it where it is
 			// drawn.
 			ProgressRate = (float)AchievementProgress / AchievementTarget;
@@ -280,13 +280,13 @@ public class UIAchievement : UIPanelBase
 		//按钮名转成数字
 		private int StringToInt(string ButtonName)
 		{
-			int temp = 0;
+			int Number = 0;
 			for (int i = 0; i < ButtonName.Length; ++i)
 			{
 				if (ButtonName[i] >= '0' && ButtonName[i] <= '9')
-					temp = temp * 10 + (ButtonName[i] - '0');
+					Number = Number * 10 + (ButtonName[i] - '0');
 			}
-			return temp;
+			return Number;
 		}
 #endregion
 	

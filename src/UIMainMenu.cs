@@ -157,8 +157,8 @@ public class UIMainMenu : UIPanelBase {
     }
 
     private int GetSpaceTime() {
-        int[] Time = UIPermanentData.lastSignInTime;
-        System.DateTime LastTime = new System.DateTime(Time[0], Time[1], Time[2],0,0,0);
+        int[] LastSignInDate = UIPermanentData.lastSignInTime;
+        System.DateTime LastTime = new System.DateTime(LastSignInDate[0], LastSignInDate[1], LastSignInDate[2],0,0,0);
         long ServerSeconds = 0;
         if (Platform.CheckNetworkAccess()) {
             ServerSeconds = Platform.GetServerTime();

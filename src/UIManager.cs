@@ -29,11 +29,11 @@ public class UIManager : MonoBehaviour {
     private float Rate = 1;
     void Awake()
     {
-        float TargetWidth = 0.6f;
+        float TargetAspect = 0.6f;
         // Rate compares width/height to 0.6. Example: 1080x1920 gives 0.5625 / 0.6 = 0.9375
         // horizontal scale.
-        float CurrentWidth = Screen.width * 1.0f / (Screen.height * 1.0f);
-        Rate = CurrentWidth / TargetWidth * 1f;
+        float CurrentAspect = Screen.width * 1.0f / (Screen.height * 1.0f);
+        Rate = CurrentAspect / TargetAspect;
     }
 	void Start ()
 	{

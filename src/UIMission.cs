@@ -156,14 +156,14 @@ public class UIMission : UIPanelBase
 		int CurrentMissionState = UIPermanentData.missionState[MissionIndex];  //获取任务状态
 
 		int MissionTarget = GameConstData.GetMissionTarget(MissionConstDataIndex);
-		int Reward = GameConstData.GetMissionReward(MissionConstDataIndex);
+		int RewardCoins = GameConstData.GetMissionReward(MissionConstDataIndex);
 		// Payment happens only when progress has reached the target. Clicking an unfinished card
 		// returns false and nothing is saved.
 		if(MissionProgress < MissionTarget){//如果任务未完成
 			return false;
 		}
 		//如果任务已完成（减少错误点击任务按钮带来的问题）
-		UIPermanentData.playerGoldCoins += Reward;//则发放完成奖励
+		UIPermanentData.playerGoldCoins += RewardCoins;//则发放完成奖励
 		if(UIPermanentData.missionCompleteTimes[MissionIndex] == 0){//若任务是第一次完成
 			Platform.FlurryLogEventMap("mission","first-complete", MissionName[MissionIndex]);
 		}

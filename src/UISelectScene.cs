@@ -441,7 +441,7 @@ public class UISelectScene : UIPanelBase
         UIPermanentData.achievementProgress[3] = i / 15;
 
         i=0;
-        int tempNum = 0;
+        int FullyUpgradedCars = 0;
         for(int j = 0; j < UIPermanentData.carsUnLock.Length; j++)
         {
             if(UIPermanentData.carsUnLock[j] == 1)
@@ -454,12 +454,12 @@ public class UISelectScene : UIPanelBase
                     UIPermanentData.carUpgradeData[j*4+2] == 5 &&
                     UIPermanentData.carUpgradeData[j*4+3] == 5)
                 {
-                    tempNum++;
+                    FullyUpgradedCars++;
                 }
             }
         }
         UIPermanentData.achievementProgress[4] = i;
-        UIPermanentData.achievementProgress[5] = tempNum;
+        UIPermanentData.achievementProgress[5] = FullyUpgradedCars;
     }
 
     public static UIPanelBase GetSignalObject()

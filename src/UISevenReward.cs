@@ -232,8 +232,8 @@ public class UISevenReward : UIPanelBase
 	/// </summary>
 	private int GetSpaceTime()
 	{
-		int[] InstallInt = UIPermanentData.lastSignInTime;
-		DateTime InstallTime = new DateTime(InstallInt[0], InstallInt[1], InstallInt[2], 0, 0, 0);
+		int[] LastSignInDate = UIPermanentData.lastSignInTime;
+		DateTime LastTime = new DateTime(LastSignInDate[0], LastSignInDate[1], LastSignInDate[2], 0, 0, 0);
 		// With no network, ServerTime stays 0, which gives a date far in the past and a negative
 		// gap, so nothing is claimable.
 		long ServerTime = 0;
@@ -244,10 +244,10 @@ public class UISevenReward : UIPanelBase
 
 		// Seconds to ticks: one second is 10,000,000 ticks; adding the ticks of 1970-01-01 moves the
 		// count from year 1 to the Unix epoch.
-		DateTime NowDate = new DateTime((long)ServerTime * 10000000);
+		DateTime NowDate = new DateTime(ServerTime * 10000000);
 		NowDate = NowDate.AddTicks(new DateTime(1970, 1, 1).Ticks);
 		NowDate = new DateTime(NowDate.Year, NowDate.Month, NowDate.Day, 0, 0, 0);
-		TimeSpan DateSpace = NowDate.Subtract(InstallTime);
+		TimeSpan DateSpace = NowDate.Subtract(LastTime);
 
 		return (int)DateSpace.TotalDays;
 	}
@@ -257,7 +257,7 @@ public class UISevenReward : UIPanelBase
 	/// </summary>
 	private void StoreCurrentTime()
 	{
-		DateTime NowDate = new DateTime((long)Platform.GetServerTime() * 10000000);
+		DateTime NowDate = new DateTime(Platform.GetServerTime() * 10000000);
 		NowDate = NowDate.AddTicks(new DateTime(1970, 1, 1).Ticks);
 		UIPermanentData.lastSignInTime[0] = NowDate.Year;
 		UIPermanentData.lastSignInTime[1] = NowDate.Month;

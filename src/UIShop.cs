@@ -12,7 +12,7 @@ public class UIShop : UIPanelBase
 	private UILabel PowerChunkNumber;
 	private UILabel GoldCoinNumber;
 	private int CurrentCoinNumber;
-	private int CurrentGoldNumber;
+	private int CurrentPowerChunkNumber;
 	private int CostType;
 
 	/// <summary>
@@ -54,7 +54,7 @@ public class UIShop : UIPanelBase
 	{
 		SetShopType();
 		RefleshCoin();
-		RefleshGold();
+		RefleshPowerChunk();
 		Platform.HideFeatureView();
 		Platform.HideFullScreenSmall();
 	}
@@ -74,9 +74,9 @@ public class UIShop : UIPanelBase
 		{
 			RefleshCoin();
 		}
-		if (CurrentGoldNumber != UIPermanentData.playerPowerChunk)
+		if (CurrentPowerChunkNumber != UIPermanentData.playerPowerChunk)
 		{
-			RefleshGold();
+			RefleshPowerChunk();
 		}
 
 	}
@@ -86,10 +86,10 @@ public class UIShop : UIPanelBase
 		CurrentCoinNumber = UIPermanentData.playerGoldCoins;
 		GoldCoinNumber.text = CurrentCoinNumber.ToString();
 	}
-	private void RefleshGold()
+	private void RefleshPowerChunk()
 	{
-		CurrentGoldNumber = UIPermanentData.playerPowerChunk;
-		PowerChunkNumber.text = CurrentGoldNumber.ToString();
+		CurrentPowerChunkNumber = UIPermanentData.playerPowerChunk;
+		PowerChunkNumber.text = CurrentPowerChunkNumber.ToString();
 	}
 
 	private void OnClickGold(GameObject Obj)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UIStartGameEndAnimation : AnimationBase {
 
-	private static UIStartGameEndAnimation StaticObiect;
+	private static UIStartGameEndAnimation StaticObject;
 	private float YPosition;//便于直接设置y轴
 
 	private UIStartGameEndAnimation(){
@@ -33,9 +33,9 @@ public class UIStartGameEndAnimation : AnimationBase {
 	}	
 	//单例
 	public static UIStartGameEndAnimation GetStaticObject(){
-		if(StaticObiect==null){
-			StaticObiect = new UIStartGameEndAnimation();
+		if(StaticObject==null){
+			StaticObject = new UIStartGameEndAnimation();
 		}
-		return StaticObiect;
+		return StaticObject;
 	}
 }
