@@ -9,7 +9,7 @@ public class CameraRay : MonoBehaviour {
     /// only 1 clicks by button.
     /// </summary>
     public static int VrStype = 1;
-    bool Value;
+    bool EndHandled;
     bool PointsDisappear;
     RaycastHit Hit;
 
@@ -34,9 +34,9 @@ public class CameraRay : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        Vector3 Position = MyTransform.forward;
+        Vector3 Direction = MyTransform.forward;
         float Distance = 1000f;
-        if (Physics.Raycast(MyTransform.position, Position, out Hit, Distance))
+        if (Physics.Raycast(MyTransform.position, Direction, out Hit, Distance))
         {
             if (VrStype == 1)
             {
@@ -64,16 +64,16 @@ public class CameraRay : MonoBehaviour {
         {
             PointTips.fillAmount = 0;
         }
-        // In gaze mode the pointer hides once the ride starts. Value makes the end handling run
-        // only once.
+        // In gaze mode the pointer hides once the ride starts. EndHandled makes the end
+        // handling run only once.
         if (!PointsDisappear && CarRun.IsStarted && !CarRun.End && VrStype == 0)
         {
             PointTips.transform.localScale = Vector3.zero;
             PointsDisappear = true;
         }
-        if (CarRun.End && !Value)
+        if (CarRun.End && !EndHandled)
         {
-            Value = true;
+            EndHandled = true;
             PointTips.transform.localScale = Vector3.one;
             NGUITools.SetActive(EndPanel.gameObject, true);
         }

@@ -48,17 +48,17 @@ public class CarRoll : CarAttribute
 	{
 		if (!IsRoll) {
 			return; }
-		int WhereWeGo = 1;
+		int RollDirection = 1;
 		// Events 2 and 6 flip the tilt direction; 1 and 5 keep it positive.
 		if (Data.TheCarEventValue == 6 || Data.TheCarEventValue == 2) {
-			WhereWeGo = -WhereWeGo;
+			RollDirection = -RollDirection;
 		}
 
 		for (int Num = 0; Num < Data.TheCars.Length; Num++) 
 		{
 			// Each car further back aims lower, e.g. car 3 aims at 70 - 3*5 = 55 before the sign
 			// is applied.
-			TargetRollGrade [Num] = Mathf.Lerp (TargetRollGrade [Num], (MaxRollGrade - Num * DecreaseGrade) * WhereWeGo, GradeLerp);
+			TargetRollGrade [Num] = Mathf.Lerp (TargetRollGrade [Num], (MaxRollGrade - Num * DecreaseGrade) * RollDirection, GradeLerp);
 			Data.TheCars [Num].transform.GetChild(0).Rotate(new Vector3(0, 0, TargetRollGrade[Num]), Space.Self);
 		}
 

@@ -22,10 +22,10 @@ public class GetSelfRunGameObject : MonoBehaviour
 
 	private void Awake()
 	{
-		GameObjectFactory ();
+		RegisterByType ();
 	}
 
-	private void GameObjectFactory()
+	private void RegisterByType()
 	{
 		switch(ObjectType)
 		{

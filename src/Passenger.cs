@@ -33,7 +33,7 @@ public abstract class Passenger {
 			
 			PassengersTransform[PassIndex].animation["sit_cheer"].speed = 0.5f;
 			PassengersTransform[PassIndex].animation.wrapMode = WrapMode.Loop;
-			PassengersTransform[PassIndex].animation.animation.CrossFade("sit_cheer",.2f);
+			PassengersTransform[PassIndex].animation.CrossFade("sit_cheer",.2f);
 			
 		}
 	}
@@ -41,9 +41,9 @@ public abstract class Passenger {
 	//删除动画
 	protected void Delete(int RaiseNumber){
 		// Lowers randomly chosen cheering riders until only RaiseNumber remain raised.
-		int AddRange = Cheer.Count - RaiseNumber;
+		int DeleteRange = Cheer.Count - RaiseNumber;
 		int CheerIndex = 0,PassIndex = 0;
-		for(int i = 0;i<AddRange;i++){
+		for(int i = 0;i<DeleteRange;i++){
 			CheerIndex = Random.Range(0,Cheer.Count);
 			PassIndex = Cheer[CheerIndex];
 			Cheer.Remove(PassIndex);

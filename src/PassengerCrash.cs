@@ -67,9 +67,9 @@ public class PassengerCrash : Passenger {
 		
 	}
 	//设置box碰撞体可用方法
-	private void SetBoxColliderEnable(bool IsEnbale){
+	private void SetBoxColliderEnable(bool IsEnable){
 		for(int i = 0;i<Data.ThePassengersNumber;i++){
-			PassengersTransform[i].GetComponent<BoxCollider>().enabled = IsEnbale;
+			PassengersTransform[i].GetComponent<BoxCollider>().enabled = IsEnable;
 		}
 	}
 	//设置乘客物体的刚体的静止

@@ -55,11 +55,11 @@ public class SelfRun
 	private void RunAirShip(){
 		if(AirShip == null)
 			return;
-		float zheight = AirShip.transform.position.y;
-		if(zheight >= 400){
+		float AirShipHeight = AirShip.transform.position.y;
+		if(AirShipHeight >= 400){
 			AirShipFlyDirection = -1;
 			AirShip.transform.right = -AirShip.transform.right;
-		}else if(zheight <= 350){
+		}else if(AirShipHeight <= 350){
 			AirShip.transform.position = new Vector3(AirShip.transform.position.x,351,AirShip.transform.position.z);
 			AirShip.transform.right = -AirShip.transform.right;
 			AirShipFlyDirection = 1;

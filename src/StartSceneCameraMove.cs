@@ -32,7 +32,7 @@ public class StartSceneCameraMove : MonoBehaviour {
 
     Vector3[] GetPath(Transform RailParent)
     {
-        List<Vector3> PanelUsedPoint = new List<Vector3>();
+        List<Vector3> PathPoints = new List<Vector3>();
 
         // The first ten rail children are skipped. Points are taken in child order.
         for (int i = 10; i < RailParent.GetChildCount(); i++)                         
@@ -43,13 +43,13 @@ public class StartSceneCameraMove : MonoBehaviour {
             {                                                        
                 // Mid numbering must be contiguous, because the first missing MidN ends that
                 // rail's points.
-                Transform tem = CurrentRail.transform.FindChild("Mid" + Num);
-                if (tem == null)                                          
+                Transform MidPoint = CurrentRail.transform.FindChild("Mid" + Num);
+                if (MidPoint == null)                                          
                     break;
-                PanelUsedPoint.Add(tem.position);                     
+                PathPoints.Add(MidPoint.position);                     
                 Num++;                                               
             }                                                        
         }                                                            
-        return PanelUsedPoint.ToArray();                             
+        return PathPoints.ToArray();                             
     }
 }

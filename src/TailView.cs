@@ -7,7 +7,7 @@ using UnityEngine;
 public class TailView : CameraView {
     private Vector3 CameraPosition;
     private Quaternion CameraRotation;
-    private float UpDistacne = 4.0f;
+    private float UpDistance = 4.0f;
     private float ForwardDistance;
     private float CurrentCameraSpeed;
     private float RotationLerp;
@@ -29,10 +29,10 @@ public class TailView : CameraView {
         if (CurrentCameraSpeed > 1.0f) { CurrentCameraSpeed = 1.0f; }
         // At speed 0 the offset is 4 back and 4 up; at speed 1 it is 9 and 9.
         ForwardDistance = 4.0f + 5.0f * CurrentCameraSpeed;
-        UpDistacne = 4.0f + 5.0f * CurrentCameraSpeed;
+        UpDistance = 4.0f + 5.0f * CurrentCameraSpeed;
         CameraPosition = TargetTransform.position 
             - TargetTransform.forward * ForwardDistance 
-            + TargetTransform.up * UpDistacne;
+            + TargetTransform.up * UpDistance;
 
         if (Data.TheView == 2 && !Data.TheGameSuccess) {
             // Before the player starts the camera is held at the resting offset each frame and the

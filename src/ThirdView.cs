@@ -13,7 +13,7 @@ public class ThirdView : CameraView {
     public override void View() {
         // High view 9 up and 9 back from the last car, followed at lerp 0.1.
         CameraPosition = TargetTransform.position +  TargetTransform.up * 9.0f - TargetTransform.forward * 9.0f;
-        // Smoothed every frame but not used in the shown code.
+        // Smoothed every frame but never used.
         CameraRotation = Quaternion.Slerp(CameraRotation, TargetTransform.rotation, 0.15f);
         if (Data.TheView == 3) {
             TheCamera.position = Vector3.Lerp(TheCamera.position, CameraPosition, 0.1f);
